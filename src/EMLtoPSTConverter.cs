@@ -1,0 +1,187 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using System.Security.Permissions;
+using Redemption;
+using CustomControls;
+
+
+namespace EMLtoPSTConverter
+{
+	/// <summary>
+	/// Summary description for IconReader.
+	/// </summary>
+	public class IconReader
+	{
+		/// <summary>
+		/// Options to specify the size of icons to return
+		/// </summary>
+		public enum IconSize
+		{
+			Large = 0,
+			Small = 1
+		}
+		/// <summary>
+		/// Options to specify whether folders should be in the open or closed state
+		/// </summary>
+		public enum FolderType
+		{
+			Open = 0,
+			Closed = 1
+		}
+
+		/// <summary>
+		/// Returns an icon for a given file - indicated by the name parameter.
+		/// </summary>
+		/// <param name="name">Pathname for file.</param>
+		/// <param name="size">Large or small</param>
+		/// <param name="linkOverlay">Whether to include the link icon</param>
+		/// <returns>System.Drawing.Icon</returns>
+		public static Icon GetFileIcon(string name, IconReader.IconSize size, 
+			bool linkOverlay)
+		{
+			Shell32.SHFILEINFO shfi = new Shell32.SHFILEINFO();
+			uint flags = Shell32.SHGFI_ICON | Shell32.SHGFI_USEFILEATTRIBUTES;		
+			
+			if (true == linkOverlay) flags += Shell32.SHGFI_LINKOVERLAY;
+			
+			/// Check the size specified for return.
+			if (IconReader.IconSize.Small == size)
+				flags += Shell32.SHGFI_SMALLICON; 
+			else
+				flags += Shell32.SHGFI_LARGEICON; 
+		
+			Shell32.SHGetFileInfo(name,
+				Shell32.FILE_ATTRIBUTE_NORMAL,
+				ref shfi, 
+				(uint)Marshal.SizeOf(shfi),
+				flags);
+
+			// Copy (clone) the returned icon to a new object, thus allowing us to clean-up properly
+			Icon icon = (Icon)System.Drawing.Icon.FromHandle(shfi.hIcon).Clone();
+			User32.DestroyIcon(shfi.hIcon);		// Cleanup
+			return icon;
+		}
+		/// <summary>
+		/// Used to access system folder icons.
+		/// </summary>
+		/// <param name="size">Specify large or small icons.</param>
+		/// <param name="folderType">Specify open or closed FolderType.</param>
+		/// <returns>System.Drawing.Icon</returns>
+		public static Icon GetFolderIcon(IconReader.IconSize size, IconReader.FolderType folderType)
+		{
+			uint flags = Shell32.SHGFI_ICON | Shell32.SHGFI_USEFILEATTRIBUTES;
+
+			if (FolderType.Open == folderType)
+				flags += Shell32.SHGFI_OPENICON;
+		
+			if (IconReader.IconSize.Small == size)
+				flags += Shell32.SHGFI_SMALLICON; 
+			
+			else
+				flags += Shell32.SHGFI_LARGEICON; 
+
+			// Get the folder icon
+			Shell32.SHFILEINFO shfi = new Shell32.SHFILEINFO();
+			Shell32.SHGetFileInfo(null,
+				Shell32.FILE_ATTRIBUTE_DIRECTORY,
+				ref shfi, 
+				(uint)Marshal.SizeOf(shfi),
+				flags);
+
+			Icon.FromHandle(shfi.hIcon);		// Load the icon from an HICON handle
+
+			// Now clone the icon, so that it can be successfully stored in an ImageList
+			Icon icon = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
+			User32.DestroyIcon(shfi.hIcon);		// Cleanup
+			return icon;
+		}
+		#region Constructors
+		public IconReader()
+		{
+		}
+		#endregion
+	}
+    #region public class User32
+    /// <summary>
+	/// Wraps necessary functions imported from User32.DLL.
+    /// </summary>
+	public class User32
+	{
+		[DllImport("user32.dll")]
+		public static extern int DestroyIcon(IntPtr hIcon);
+		#region Constructors
+		public User32()
+		{
+		}
+		#endregion
+	}
+	#endregion
+	
+	/// <summary>
+	/// Summary description for ListOfFolder.
+	/// </summary>
+	public class WLM_FOLDERs
+	{
+		public string first;
+		public string second;
+		public WLM_FOLDERs Next;
+		#region Constructors
+		public WLM_FOLDERs()
+		{
+		}
+		#endregion
+	}
+	/// <summary>
+	/// Summary description for WLM_FOLDERlist.
+	/// </summary>
+	public class ListOfFolder
+	{
+		private int count;
+		public WLM_FOLDERs Head;
+		#region Constructors
+		public ListOfFolder()
+		{
+			count = 0;
+			Head = null;
+		}
+		#endregion
+		#region Properties
+		public int Count
+		{
+			get { return count; }
+		}
+		#endregion
+		public int Add(WLM_FOLDERs NewItem)
+		{
+			WLM_FOLDERs temp = new WLM_FOLDERs();
+			temp = NewItem;
+			temp.Next = Head;
+			Head = temp;
+			return count++;
+		}
+		public WLM_FOLDERs Retrieve(int Position)
+		{
+			WLM_FOLDERs tmp = Head;
+
+			for (int i = 0; (i < Position) && (tmp != null); tmp = tmp.Next, i++);
+
+				return tmp;
+		}
+		public bool Delete()
+		{
+			if (Head == null)
+				return false;
+
+			WLM_FOLDERs temp = Head.Next;
+
+			Head.Next = temp.Next;
+
+			count--;
+			return true;
+		}
+
+	}
+}
