@@ -62,7 +62,7 @@ namespace EMLtoPSTConverter
             this.introLabel.Name = "introLabel";
             this.introLabel.Size = new System.Drawing.Size(541, 13);
             this.introLabel.TabIndex = 0;
-            this.introLabel.Text = "";
+            this.introLabel.Text = "Follow the steps below to check that Microsoft Outlook is ready to convert EML files to PST.";
             // 
             // extractOutlookButton
             // 
@@ -70,7 +70,7 @@ namespace EMLtoPSTConverter
             this.extractOutlookButton.Name = "extractOutlookButton";
             this.extractOutlookButton.Size = new System.Drawing.Size(176, 23);
             this.extractOutlookButton.TabIndex = 1;
-            this.extractOutlookButton.Text = "";
+            this.extractOutlookButton.Text = "Check Outlook";
             this.extractOutlookButton.UseVisualStyleBackColor = true;
             this.extractOutlookButton.Click += new System.EventHandler(this.extractOutlookButton_Click);
             // 
@@ -80,7 +80,7 @@ namespace EMLtoPSTConverter
             this.testProfileButton.Name = "testProfileButton";
             this.testProfileButton.Size = new System.Drawing.Size(176, 23);
             this.testProfileButton.TabIndex = 2;
-            this.testProfileButton.Text = "";
+            this.testProfileButton.Text = "Test Outlook Profile";
             this.testProfileButton.UseVisualStyleBackColor = true;
             this.testProfileButton.Click += new System.EventHandler(this.testProfileButton_Click);
             // 
@@ -90,7 +90,7 @@ namespace EMLtoPSTConverter
             this.fixProfileButton.Name = "fixProfileButton";
             this.fixProfileButton.Size = new System.Drawing.Size(216, 23);
             this.fixProfileButton.TabIndex = 3;
-            this.fixProfileButton.Text = "";
+            this.fixProfileButton.Text = "Fix Profile";
             this.fixProfileButton.UseVisualStyleBackColor = true;
             this.fixProfileButton.Visible = false;
             this.fixProfileButton.Click += new System.EventHandler(this.fixProfileButton_Click);
@@ -101,7 +101,7 @@ namespace EMLtoPSTConverter
             this.createProfileButton.Name = "createProfileButton";
             this.createProfileButton.Size = new System.Drawing.Size(176, 23);
             this.createProfileButton.TabIndex = 4;
-            this.createProfileButton.Text = "";
+            this.createProfileButton.Text = "Check Outlook Profile";
             this.createProfileButton.UseVisualStyleBackColor = true;
             this.createProfileButton.Click += new System.EventHandler(this.createProfileButton_Click);
             // 
@@ -111,7 +111,7 @@ namespace EMLtoPSTConverter
             this.closeButton.Name = "closeButton";
             this.closeButton.Size = new System.Drawing.Size(75, 23);
             this.closeButton.TabIndex = 5;
-            this.closeButton.Text = "";
+            this.closeButton.Text = "Close";
             this.closeButton.UseVisualStyleBackColor = true;
             this.closeButton.Click += new System.EventHandler(this.closeButton_Click);
             // 
@@ -122,7 +122,7 @@ namespace EMLtoPSTConverter
             this.step1Label.Name = "step1Label";
             this.step1Label.Size = new System.Drawing.Size(38, 13);
             this.step1Label.TabIndex = 6;
-            this.step1Label.Text = "";
+            this.step1Label.Text = "Step 1";
             // 
             // step2Label
             // 
@@ -131,7 +131,7 @@ namespace EMLtoPSTConverter
             this.step2Label.Name = "step2Label";
             this.step2Label.Size = new System.Drawing.Size(38, 13);
             this.step2Label.TabIndex = 7;
-            this.step2Label.Text = "";
+            this.step2Label.Text = "Step 2";
             // 
             // step3Label
             // 
@@ -140,7 +140,7 @@ namespace EMLtoPSTConverter
             this.step3Label.Name = "step3Label";
             this.step3Label.Size = new System.Drawing.Size(38, 13);
             this.step3Label.TabIndex = 8;
-            this.step3Label.Text = "";
+            this.step3Label.Text = "Step 3";
             // 
             // fixProfileLabel
             // 
@@ -149,7 +149,7 @@ namespace EMLtoPSTConverter
             this.fixProfileLabel.Name = "fixProfileLabel";
             this.fixProfileLabel.Size = new System.Drawing.Size(143, 13);
             this.fixProfileLabel.TabIndex = 9;
-            this.fixProfileLabel.Text = "";
+            this.fixProfileLabel.Text = "Register Redemption.dll:";
             this.fixProfileLabel.Visible = false;
             // 
             // outlookError
@@ -161,7 +161,7 @@ namespace EMLtoPSTConverter
             this.outlookError.Name = "outlookError";
             this.outlookError.Size = new System.Drawing.Size(528, 13);
             this.outlookError.TabIndex = 10;
-            this.outlookError.Text = "";
+            this.outlookError.Text = "Microsoft Outlook is not installed in your system. Please install it first.";
             this.outlookError.Visible = false;
             // 
             // outlookValid
@@ -173,7 +173,7 @@ namespace EMLtoPSTConverter
             this.outlookValid.Name = "outlookValid";
             this.outlookValid.Size = new System.Drawing.Size(110, 13);
             this.outlookValid.TabIndex = 11;
-            this.outlookValid.Text = "";
+            this.outlookValid.Text = "Outlook is installed.";
             this.outlookValid.Visible = false;
             // 
             // noProfileLabel
@@ -185,7 +185,7 @@ namespace EMLtoPSTConverter
             this.noProfileLabel.Name = "noProfileLabel";
             this.noProfileLabel.Size = new System.Drawing.Size(591, 13);
             this.noProfileLabel.TabIndex = 12;
-            this.noProfileLabel.Text = "";
+            this.noProfileLabel.Text = "Your Microsoft Outlook profile is not configured. See how to create one in this guide:";
             this.noProfileLabel.Visible = false;
             // 
             // outlookSource2010
@@ -209,7 +209,7 @@ namespace EMLtoPSTConverter
             this.profileConfiguredLabel.Name = "profileConfiguredLabel";
             this.profileConfiguredLabel.Size = new System.Drawing.Size(110, 13);
             this.profileConfiguredLabel.TabIndex = 14;
-            this.profileConfiguredLabel.Text = "";
+            this.profileConfiguredLabel.Text = "Profile configured.";
             this.profileConfiguredLabel.Visible = false;
             // 
             // profileNotValid
@@ -220,7 +220,7 @@ namespace EMLtoPSTConverter
             this.profileNotValid.Name = "profileNotValid";
             this.profileNotValid.Size = new System.Drawing.Size(567, 32);
             this.profileNotValid.TabIndex = 15;
-            this.profileNotValid.Text = "";
+            this.profileNotValid.Text = "It appears that your profile is not correctly configured. Download Redemption from the link below, then press Fix Profile.";
             this.profileNotValid.Visible = false;
             // 
             // redsource002
@@ -244,7 +244,7 @@ namespace EMLtoPSTConverter
             this.profileValid.Name = "profileValid";
             this.profileValid.Size = new System.Drawing.Size(110, 13);
             this.profileValid.TabIndex = 17;
-            this.profileValid.Text = "";
+            this.profileValid.Text = "Profile is valid.";
             this.profileValid.Visible = false;
             // 
             // noteLabel
@@ -255,7 +255,7 @@ namespace EMLtoPSTConverter
             this.noteLabel.Name = "noteLabel";
             this.noteLabel.Size = new System.Drawing.Size(378, 13);
             this.noteLabel.TabIndex = 18;
-            this.noteLabel.Text = "";
+            this.noteLabel.Text = "Note: Microsoft Outlook must be installed and configured.";
             // 
             // configuration
             // 
