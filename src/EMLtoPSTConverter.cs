@@ -208,7 +208,7 @@ namespace EMLtoPSTConverter
 
 			WLM_FOLDERs temp = Head.Next;
 
-			Head.Next = temp.Next;
+			Head = temp;
 
 			count--;
 			return true;

@@ -245,8 +245,8 @@ namespace MailParsing
             }
             string[] bodyLines = new string[body.Count];
             body.CopyTo(bodyLines);
-            if (isPlain) { SetHtmlBody(string.Join("\n", bodyLines)); }
-            else { SetBodyText(string.Join("\n", bodyLines)); }
+            if (isPlain) { SetBodyText(string.Join("\n", bodyLines)); }
+            else { SetHtmlBody(string.Join("\n", bodyLines)); }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -273,18 +273,18 @@ namespace MailParsing
                     switch (pair[0].ToLower())
                     {
                         case "message-id": SetMessageId(pair[1]); break;
-                        case "references": received.Add(pair[1]); break;
+                        case "received": received.Add(pair[1]); break;
                         case "in-reply-to": SetInReplyTo(pair[1]); break;
-                        case "thread-topic": SetCc(pair[1]); break;
+                        case "cc": SetCc(pair[1]); break;
                         case "from": From = pair[1]; break;
                         case "to": To = pair[1]; break;
-                        case "cc": SetSender(pair[1]); break;
+                        case "sender": SetSender(pair[1]); break;
                         case "date": Date = DateTime.Parse(pair[1]); break;
                         case "subject": Subject = pair[1]; break;
                         case "content-type": SetContentType(pair[1]); break;
-                        case "content-description": SetContentEncoding(pair[1]); break;
+                        case "content-transfer-encoding": SetContentEncoding(pair[1]); break;
                         case "content-disposition": SetContentDisposition(pair[1]); break;
-                        case "x-mailer": SetContentId(pair[1]); break;
+                        case "content-id": SetContentId(pair[1]); break;
                         case "x-originalarrivaltime":
                             {
                                 int fileTimeIndex = pair[1].IndexOf("FILETIME");
