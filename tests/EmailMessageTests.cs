@@ -7,7 +7,7 @@ namespace EMLtoPSTConverter.Tests
 {
     public class EmailMessageTests
     {
-        const string PlainMessage = "From: ann@example.org\nSubject: Folded\n  subject\n\nFirst line\nSecond line\n";
+        const string PlainMessage = "From: ann@example.org\nDate: Tue, 08 Dec 2026 09:00:00 -0500 (EST)\nSubject: Folded\n  subject\n\nFirst line\nSecond line\n";
 
         static EmailMessage Parse(string text, bool withBody)
         {
@@ -65,7 +65,9 @@ namespace EMLtoPSTConverter.Tests
             EmailMessage message = Parse(PlainMessage, false);
             Assert.Equal("ann@example.org", message.From);
             Assert.Equal("Folded subject", message.Subject);
+            Assert.Equal(new DateTime(2026, 12, 8, 14, 0, 0, DateTimeKind.Utc), message.Date.ToUniversalTime());
             Assert.Equal("", message.GetBodyText());
+            Assert.Equal(DateTime.MinValue, Parse("Date: next Tuesday\n\nBody\n", false).Date);
         }
     }
 }

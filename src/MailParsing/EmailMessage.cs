@@ -279,7 +279,12 @@ namespace MailParsing
                         case "from": From = pair[1]; break;
                         case "to": To = pair[1]; break;
                         case "sender": SetSender(pair[1]); break;
-                        case "date": Date = DateTime.Parse(pair[1]); break;
+                        case "date":
+                            {
+                                DateTime parsed;
+                                if (DateTime.TryParse(System.Text.RegularExpressions.Regex.Replace(pair[1], @"\(.*?\)", ""), out parsed)) { Date = parsed; }
+                                break;
+                            }
                         case "subject": Subject = pair[1]; break;
                         case "content-type": SetContentType(pair[1]); break;
                         case "content-transfer-encoding": SetContentEncoding(pair[1]); break;
