@@ -104,7 +104,7 @@ namespace EMLtoPSTConverter
                 fixProfileButton.Visible = true;
             }
         }
-        public static void Registar_Dlls(string filePath)
+        public static bool Registar_Dlls(string filePath)
         {
             try
             {
@@ -117,11 +117,14 @@ namespace EMLtoPSTConverter
                 p.StartInfo.RedirectStandardOutput = true;
                 p.Start();
                 p.WaitForExit();
+                bool registered = p.ExitCode == 0;
                 p.Close();
+                return registered;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
         }
 
@@ -130,8 +133,14 @@ namespace EMLtoPSTConverter
             string pathToCopy = Path.GetDirectoryName(Application.ExecutablePath); 
             string fileName = "Redemption.dll";
             string fullPathToCopyFile = Path.Combine(pathToCopy, fileName);
-            Registar_Dlls(fullPathToCopyFile);
-            MessageBox.Show("Your profile is configured.");
+            if (Registar_Dlls(fullPathToCopyFile))
+            {
+                MessageBox.Show("Your profile is configured.");
+            }
+            else
+            {
+                MessageBox.Show("Redemption.dll could not be registered.");
+            }
         }
 
         public  bool IsOutlookProfileConfigured()

@@ -1,8 +1,10 @@
 using Microsoft.Win32;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,6 +15,7 @@ namespace EMLtoPSTConverter.Tests
         const string Profiles = @"Software\Microsoft\Windows NT\CurrentVersion\Windows Messaging Subsystem\Profiles";
         readonly configuration window = new configuration();
         string createdKey;
+        readonly List<string> messages = new List<string>();
 
         public ConfigurationWindowTests()
         {
@@ -65,6 +68,14 @@ namespace EMLtoPSTConverter.Tests
             Assert.True(Shown("fixProfileButton"));
         }
 
+        [Fact]
+        public void FixProfileWithoutRedemptionSaysSo()
+        {
+            Click("testProfileButton");
+            Click("fixProfileButton");
+            Assert.Equal("Redemption.dll could not be registered.", messages.Last());
+        }
+
         // The window registers the Redemption.dll beside the running executable, and in-process that is
         // the test host: this assembly, run as its own process from its folder, presses the buttons.
         [Fact]
@@ -114,7 +125,7 @@ namespace EMLtoPSTConverter.Tests
             return key.Substring(0, Math.Max(0, key.LastIndexOf('\\')));
         }
 
-        // Presses the button as a user would and closes each message box it opens.
+        // Presses the button as a user would, and keeps the text of each message box it opens and closes.
         void Click(string button)
         {
             Timer timer = new Timer { Interval = 100 };
@@ -122,6 +133,7 @@ namespace EMLtoPSTConverter.Tests
             {
                 foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != window).ToList())
                 {
+                    messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
                     open.Close();
                 }
             };
