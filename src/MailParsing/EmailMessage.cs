@@ -119,8 +119,7 @@ namespace MailParsing
             while ((line = reader.ReadLine()) != null) { lines.Add(line); }
             List<string> parts = new List<string>();
             int headerEnd = -1;
-            string[] allLines = new string[lines.Count];
-            lines.CopyTo(allLines);
+            string[] allLines = lines.ToArray();
             for (int i = 0; i < allLines.Length; i++)
             {
                 if (allLines[i] == string.Empty) { headerEnd = i; break; }
@@ -160,8 +159,7 @@ namespace MailParsing
             while ((line = reader.ReadLine()) != null) { lines.Add(line); }
             List<string> parts = new List<string>();
             int headerEnd = -1;
-            string[] allLines = new string[lines.Count];
-            lines.CopyTo(allLines);
+            string[] allLines = lines.ToArray();
             for (int i = 0; i < allLines.Length; i++)
             {
                 if (allLines[i] == string.Empty) { headerEnd = i; break; }
@@ -205,8 +203,7 @@ namespace MailParsing
                 if (line == string.Empty && !inBody) { inBody = true; }
                 else if (inBody) { body.Add(line); }
             }
-            string[] bodyLines = new string[body.Count];
-            body.CopyTo(bodyLines);
+            string[] bodyLines = body.ToArray();
             if (isPlain) { SetBodyText(string.Join("\n", bodyLines)); }
             else { SetHtmlBody(string.Join("\n", bodyLines)); }
         }
@@ -265,8 +262,7 @@ namespace MailParsing
                     }
                 }
             }
-            SetReceivedHeaders(new string[received.Count]);
-            received.CopyTo(GetReceivedHeaders());
+            SetReceivedHeaders(received.ToArray());
         }
 
         private string[] SplitHeader(string line)
