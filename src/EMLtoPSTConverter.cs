@@ -187,10 +187,8 @@ namespace EMLtoPSTConverter
 		#endregion
 		public int Add(WLM_FOLDERs NewItem)
 		{
-			WLM_FOLDERs temp = new WLM_FOLDERs();
-			temp = NewItem;
-			temp.Next = Head;
-			Head = temp;
+			NewItem.Next = Head;
+			Head = NewItem;
 			return count++;
 		}
 		public WLM_FOLDERs Retrieve(int Position)
@@ -206,9 +204,7 @@ namespace EMLtoPSTConverter
 			if (Head == null)
 				return false;
 
-			WLM_FOLDERs temp = Head.Next;
-
-			Head = temp;
+			Head = Head.Next;
 
 			count--;
 			return true;
