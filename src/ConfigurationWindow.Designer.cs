@@ -19,7 +19,7 @@ namespace EMLtoPSTConverter
         private System.Windows.Forms.LinkLabel outlookSource2010;
         private System.Windows.Forms.Label profileConfiguredLabel;
         private System.Windows.Forms.Label profileNotValid;
-        private System.Windows.Forms.LinkLabel redsource002;
+        private System.Windows.Forms.LinkLabel redemptionSource;
         private System.Windows.Forms.Label profileValid;
         private System.Windows.Forms.Label noteLabel;
 
@@ -50,7 +50,7 @@ namespace EMLtoPSTConverter
             this.outlookSource2010 = new System.Windows.Forms.LinkLabel();
             this.profileConfiguredLabel = new System.Windows.Forms.Label();
             this.profileNotValid = new System.Windows.Forms.Label();
-            this.redsource002 = new System.Windows.Forms.LinkLabel();
+            this.redemptionSource = new System.Windows.Forms.LinkLabel();
             this.profileValid = new System.Windows.Forms.Label();
             this.noteLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -223,17 +223,17 @@ namespace EMLtoPSTConverter
             this.profileNotValid.Text = "It appears that your profile is not correctly configured. Download Redemption from the link below, then press Fix Profile.";
             this.profileNotValid.Visible = false;
             // 
-            // redsource002
+            // redemptionSource
             // 
-            this.redsource002.AutoSize = true;
-            this.redsource002.Location = new System.Drawing.Point(47, 357);
-            this.redsource002.Name = "redsource002";
-            this.redsource002.Size = new System.Drawing.Size(364, 13);
-            this.redsource002.TabIndex = 16;
-            this.redsource002.TabStop = true;
-            this.redsource002.Text = "https://sourceforge.net/projects/dimastr/files/";
-            this.redsource002.Visible = false;
-            this.redsource002.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.redsource002_LinkClicked);
+            this.redemptionSource.AutoSize = true;
+            this.redemptionSource.Location = new System.Drawing.Point(47, 357);
+            this.redemptionSource.Name = "redemptionSource";
+            this.redemptionSource.Size = new System.Drawing.Size(364, 13);
+            this.redemptionSource.TabIndex = 16;
+            this.redemptionSource.TabStop = true;
+            this.redemptionSource.Text = "https://sourceforge.net/projects/dimastr/files/";
+            this.redemptionSource.Visible = false;
+            this.redemptionSource.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.redemptionSource_LinkClicked);
             // 
             // profileValid
             // 
@@ -264,7 +264,7 @@ namespace EMLtoPSTConverter
             this.ClientSize = new System.Drawing.Size(650, 464);
             this.Controls.Add(this.noteLabel);
             this.Controls.Add(this.profileValid);
-            this.Controls.Add(this.redsource002);
+            this.Controls.Add(this.redemptionSource);
             this.Controls.Add(this.profileNotValid);
             this.Controls.Add(this.profileConfiguredLabel);
             this.Controls.Add(this.outlookSource2010);

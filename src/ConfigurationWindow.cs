@@ -90,7 +90,7 @@ namespace EMLtoPSTConverter
                 {
                     MessageBox.Show("It appears that you profile is not correctly configured.");
                     profileNotValid.Visible = true;
-                    redsource002.Visible = true;
+                    redemptionSource.Visible = true;
                     fixProfileLabel.Visible = true;
                     fixProfileButton.Visible = true;
                 }
@@ -99,7 +99,7 @@ namespace EMLtoPSTConverter
             {
                 MessageBox.Show("It appears that you profile is not correctly configured.");
                 profileNotValid.Visible = true;
-                redsource002.Visible = true;
+                redemptionSource.Visible = true;
                 fixProfileLabel.Visible = true;
                 fixProfileButton.Visible = true;
             }
@@ -191,7 +191,7 @@ namespace EMLtoPSTConverter
             System.Diagnostics.Process.Start("http://download.microsoft.com/documents/uk/office/howto/How_to_open_an_Outlook_.pst_file_no_link.pdf");
         }
 
-        private void redsource002_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void redemptionSource_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             System.Diagnostics.Process.Start("https://sourceforge.net/projects/dimastr/files/");
         }

@@ -63,7 +63,7 @@ namespace EMLtoPSTConverter.Tests
         {
             Click("testProfileButton");
             Assert.True(Shown("profileNotValid"));
-            Assert.True(Shown("redsource002"));
+            Assert.True(Shown("redemptionSource"));
             Assert.True(Shown("fixProfileLabel"));
             Assert.True(Shown("fixProfileButton"));
         }
