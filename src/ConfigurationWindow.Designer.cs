@@ -4,7 +4,7 @@ namespace EMLtoPSTConverter
     {
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label introLabel;
-        private System.Windows.Forms.Button extractOutlookButton;
+        private System.Windows.Forms.Button checkOutlookButton;
         private System.Windows.Forms.Button testProfileButton;
         private System.Windows.Forms.Button fixProfileButton;
         private System.Windows.Forms.Button createProfileButton;
@@ -35,7 +35,7 @@ namespace EMLtoPSTConverter
         private void InitializeComponent()
         {
             this.introLabel = new System.Windows.Forms.Label();
-            this.extractOutlookButton = new System.Windows.Forms.Button();
+            this.checkOutlookButton = new System.Windows.Forms.Button();
             this.testProfileButton = new System.Windows.Forms.Button();
             this.fixProfileButton = new System.Windows.Forms.Button();
             this.createProfileButton = new System.Windows.Forms.Button();
@@ -64,15 +64,15 @@ namespace EMLtoPSTConverter
             this.introLabel.TabIndex = 0;
             this.introLabel.Text = "Follow the steps below to check that Microsoft Outlook is ready to convert EML files to PST.";
             // 
-            // extractOutlookButton
+            // checkOutlookButton
             // 
-            this.extractOutlookButton.Location = new System.Drawing.Point(251, 79);
-            this.extractOutlookButton.Name = "extractOutlookButton";
-            this.extractOutlookButton.Size = new System.Drawing.Size(176, 23);
-            this.extractOutlookButton.TabIndex = 1;
-            this.extractOutlookButton.Text = "Check Outlook";
-            this.extractOutlookButton.UseVisualStyleBackColor = true;
-            this.extractOutlookButton.Click += new System.EventHandler(this.extractOutlookButton_Click);
+            this.checkOutlookButton.Location = new System.Drawing.Point(251, 79);
+            this.checkOutlookButton.Name = "checkOutlookButton";
+            this.checkOutlookButton.Size = new System.Drawing.Size(176, 23);
+            this.checkOutlookButton.TabIndex = 1;
+            this.checkOutlookButton.Text = "Check Outlook";
+            this.checkOutlookButton.UseVisualStyleBackColor = true;
+            this.checkOutlookButton.Click += new System.EventHandler(this.checkOutlookButton_Click);
             // 
             // testProfileButton
             // 
@@ -279,7 +279,7 @@ namespace EMLtoPSTConverter
             this.Controls.Add(this.createProfileButton);
             this.Controls.Add(this.fixProfileButton);
             this.Controls.Add(this.testProfileButton);
-            this.Controls.Add(this.extractOutlookButton);
+            this.Controls.Add(this.checkOutlookButton);
             this.Controls.Add(this.introLabel);
             this.MaximizeBox = false;
             this.Name = "configuration";

@@ -61,7 +61,7 @@ namespace EMLtoPSTConverter
         }
 
 
-        private void extractOutlookButton_Click(object sender, EventArgs e)
+        private void checkOutlookButton_Click(object sender, EventArgs e)
         {
             if (!IsOutlookInstalled())
             {
